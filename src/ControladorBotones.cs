@@ -13,9 +13,9 @@ public class ControladorBotones : MonoBehaviour
     /// <summary>
     /// Slots 1 to 9 are used; index 0 is never written.
     /// </summary>
-    public int[] auxiliar = new int[9];
-    public int[] auxiliar1 = new int[9];
-    public int[] auxiliar2 = new int[9];
+    public int[] auxiliar = new int[10];
+    public int[] auxiliar1 = new int[10];
+    public int[] auxiliar2 = new int[10];
     public string indiceAuxiliar1="";
     public string indiceAuxiliar2="";
     public string indiceAuxiliar3="";
@@ -80,9 +80,8 @@ public class ControladorBotones : MonoBehaviour
         // otherwise child 20 is shown instead.
         if(auxiliarMochilaCascos>=15){
             botonesFeria.transform.GetChild(11).gameObject.SetActive(false);
-            // Runs for i from 1 to 8, so the i==9 check never applies and "Feria_LVL9" is never
-            // read.
-            for (int i = 1; i < 9; i++) //los bucles son arreglos locos que yo hice para que todo eso que esta en la taberna me tome en los demas, son loops para desactivar el candado y la carpa de cascos
+            // Keys "Feria_LVL1" to "Feria_LVL9".
+            for (int i = 1; i < 10; i++) //los bucles son arreglos locos que yo hice para que todo eso que esta en la taberna me tome en los demas, son loops para desactivar el candado y la carpa de cascos
             {
             indiceAuxiliar2 = i.ToString();
             auxiliar1[i]=PlayerPrefs.GetInt("Feria_LVL"+indiceAuxiliar2,0);
@@ -130,10 +129,10 @@ public class ControladorBotones : MonoBehaviour
         }
 
                 // Same layout as the Feria, with a threshold of 30 helmets and keys
-                // "Castillo_LVL1" to "Castillo_LVL8".
+                // "Castillo_LVL1" to "Castillo_LVL9".
                 if(auxiliarMochilaCascos>=30){
             botonesCastillo.transform.GetChild(11).gameObject.SetActive(false);
-            for (int i = 1; i < 9; i++) //los bucles son arreglos locos que yo hice para que todo eso que esta en la taberna me tome en los demas, son loops para desactivar el candado y la carpa de cascos
+            for (int i = 1; i < 10; i++) //los bucles son arreglos locos que yo hice para que todo eso que esta en la taberna me tome en los demas, son loops para desactivar el candado y la carpa de cascos
             {
             indiceAuxiliar3 = i.ToString();
             auxiliar2[i]=PlayerPrefs.GetInt("Castillo_LVL"+indiceAuxiliar3,0);

@@ -37,17 +37,17 @@ public class CreadorRuta : MonoBehaviour
        // Difference is the movement since the last frame, and it drives movValido below.
        Difference = transform.position-PrevLocation;
        PrevLocation = transform.position;
-       // The first half of each test is only true when the movement is negative, so only leftward
-       // or downward moves of more than 0.06 per frame set movValido.
-       if(Difference.x<-0.06 && Difference.x<0.06 && Difference.y<0.01 && Difference.y>-0.01){
+       // A move of more than 0.06 per frame along one axis, in either direction, with less than
+       // 0.01 on the other sets movValido; more than 0.06 on both (diagonal) clears it.
+       if((Difference.x<-0.06 || Difference.x>0.06) && Difference.y<0.01 && Difference.y>-0.01){
            movValido = true;
            Debug.Log("Horizontal válido");
        }
-       else if(Difference.y<-0.06 && Difference.y<0.06 && Difference.x<0.01 && Difference.x>-0.01){
+       else if((Difference.y<-0.06 || Difference.y>0.06) && Difference.x<0.01 && Difference.x>-0.01){
                movValido = true;
            Debug.Log("Vertical válido");
        }
-       if(Difference.x<-0.06 && Difference.x<0.06 && Difference.y<0.06 && Difference.y<-0.06 ){
+       if((Difference.x<-0.06 || Difference.x>0.06) && (Difference.y>0.06 || Difference.y<-0.06) ){
            movValido=false;
        }
     }

@@ -95,23 +95,22 @@ public class ActivateDesempñeoW : MonoBehaviour
         // The total is rebuilt from scratch, so any stale stored total is dropped first.
         PlayerPrefs.DeleteKey("cantidadCascos");
 
-        // Levels 1 to 8 of each area are summed; the scene checks below also accept LVL9, whose
-        // helmets are saved under its own key but left out of this total at the next Start.
-        for(int i=1; i<9; i++)
+        // Levels 1 to 9 of each area are summed.
+        for(int i=1; i<10; i++)
         {
             indiceAuxiliar1 = i.ToString();
             cantidadCascos = cantidadCascos + PlayerPrefs.GetInt("Taberna_LVL"+indiceAuxiliar1, 0);
 
         }
 
-        for(int i=1; i<9; i++)
+        for(int i=1; i<10; i++)
         {
             indiceAuxiliar2 = i.ToString();
             cantidadCascos = cantidadCascos + PlayerPrefs.GetInt("Feria_LVL"+indiceAuxiliar2, 0);
 
         }
 
-        for(int i=1; i<9; i++)
+        for(int i=1; i<10; i++)
         {
             indiceAuxiliar3 = i.ToString();
             cantidadCascos = cantidadCascos + PlayerPrefs.GetInt("Castillo_LVL"+indiceAuxiliar3, 0);

@@ -20,5 +20,6 @@ public class Guardado : MonoBehaviour
    /// Public so that a UI event can call it.
    /// </summary>
    public void guardarData(){
+        PlayerPrefs.Save();
     }
 }

@@ -109,7 +109,7 @@ public class Tutorial3 : MonoBehaviour
         canPressPlay = true;
         collhink.enabled = true;
         collgrold.enabled = true;
-        activarCronometroGoblinRuta = true;
+        DescontarTuto3.activarCronometroGoblinRuta = true;
         NegarDrag.SetActive(false);
         Comiendo.SetActive(true);
         SfxAmbientacion.GetComponent<AudioSource>().Play();
@@ -126,7 +126,7 @@ public class Tutorial3 : MonoBehaviour
 
             ZonaSpawn.SetActive(true);
         }
-        activarCronometroGoblinPlay = true;
+        DescontarTuto3.activarCronometroGoblinPlay = true;
     }
     
     /// <summary>

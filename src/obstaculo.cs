@@ -58,14 +58,13 @@ public class obstaculo : MonoBehaviour
     {
         if (Evento == true)
         {
-            // The integer overload of Random.Range excludes 5, so only indices 0 to 4 are used and
-            // p6 is never picked.
-            l = Random.Range(0, 5);
-            i = Random.Range(0, 5);
+            // The integer overload of Random.Range excludes 6, so indices 0 to 5 cover p1 to p6.
+            l = Random.Range(0, 6);
+            i = Random.Range(0, 6);
             if (i == l)
             {
-                l = Random.Range(0, 5);
-                i = Random.Range(0, 5);
+                l = Random.Range(0, 6);
+                i = Random.Range(0, 6);
             }
             puntoEvento1 = puntos[l];
            
