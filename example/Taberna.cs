@@ -132,7 +132,7 @@ public class Taberna
 
     public static void Frames(float segundos)
     {
-        for (float t = 0; t < segundos - 1e-4f; t += Paso) Engine.Frame(Paso);
+        for (int i = (int)System.Math.Round(segundos / Paso); i > 0; i--) Engine.Frame(Paso);
     }
 
     /// <summary>

@@ -40,6 +40,11 @@ public abstract class Prueba : IDisposable
         return script;
     }
 
+    protected static Component Agregar(GameObject go, Type tipo)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(go, null);
+    }
+
     protected static bool Suena(GameObject go) { return go.GetComponent<AudioSource>().isPlaying; }
 
     protected static string Estado(Animator a) { return a.state; }
