@@ -11,7 +11,7 @@ public static class Program
     {
         Taberna.Menu();
         Taberna t = Taberna.Construir();
-        Console.WriteLine("Escena: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + ", reloj " + t.Reloj + " (congelado: " + (Time.timeScale == 0) + ")");
+        Console.WriteLine("Escena: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + ", reloj " + t.Reloj + " (congelado: " + (Time.timeScale == 0) + "); bandeja: " + t.almacen.mt1.text + " pequeña, " + t.almacen.mt2.text + " mediana");
 
         t.ui.OnPlayStLevel();
         t.seleccion.OnClickHink();

@@ -108,11 +108,12 @@ public class Taberna
     /// <summary>Lleva el mouse hasta hasta, de a 0.1 por frame.</summary>
     public static void Mover(Vector3 hasta)
     {
-        Vector3 desde = Input.mousePosition;
+        Vector3 desde = Input.mousePosition, camino = hasta - desde;
         int pasos = (int)Mathf.Ceil(Vector3.Distance(desde, hasta) / 0.1f);
         for (int i = 1; i <= pasos; i++)
         {
-            Input.mousePosition = desde + (hasta - desde) * ((float)i / pasos);
+            float f = (float)i / pasos;
+            Input.mousePosition = new Vector3(desde.x + camino.x * f, desde.y + camino.y * f, desde.z + camino.z * f);
             Engine.Frame(Paso);
         }
     }

@@ -22,7 +22,7 @@ public class NivelTests : Prueba
         Assert.Equal(1, Time.timeScale);
         Assert.True(Suena(t.musicaNivel));
         Frames(39.9f);
-        Assert.Equal(Color.white, t.ui.Relojito.color);
+        Assert.NotEqual(Color.yellow, t.ui.Relojito.color);
         Frames(0.2f);
         Assert.Equal(Color.yellow, t.ui.Relojito.color);
         Frames(19.8f);

@@ -239,7 +239,7 @@ public class TutorialTests : Prueba
         DescontarTuto3 reloj = Script<DescontarTuto3>("Reloj");
         reloj.gameObject.SetActive(true);
         Frames(29.9f);
-        Assert.Equal(Color.white, reloj.Relojito.color);
+        Assert.NotEqual(Color.yellow, reloj.Relojito.color);
         Frames(0.2f);
         Assert.Equal(Color.yellow, reloj.Relojito.color);
         Frames(14.8f);

@@ -10,7 +10,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Vector3 center { get; set; }
 
-        internal Vector3 Middle { get { return transform.position + center; } }
+        internal Vector3 Middle { get { return Vector3.Sum(transform.position, center); } }
         internal virtual Vector3 Half { get { return new Vector3(0, 0, 0); } }
         internal virtual float Radius { get { return 0; } }
         internal float Front { get { return Middle.z - (this is SphereCollider ? Radius : Half.z); } }
@@ -23,7 +23,7 @@ namespace UnityEngine
             {
                 Vector3 d = p - m;
                 float length = d.magnitude;
-                return length <= Radius ? p : m + d * (Radius / length);
+                return length <= Radius ? p : Vector3.Sum(m, Vector3.Scale(d, Radius / length));
             }
             return new Vector3(Math.Clamp(p.x, m.x - h.x, m.x + h.x), Math.Clamp(p.y, m.y - h.y, m.y + h.y), Math.Clamp(p.z, m.z - h.z, m.z + h.z));
         }
@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             if (this is BoxCollider && other is BoxCollider)
             {
-                Vector3 d = Middle - other.Middle, h = Half + other.Half;
+                Vector3 d = Middle - other.Middle, h = Vector3.Sum(Half, other.Half);
                 return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
             }
             if (this is SphereCollider && other is SphereCollider)
@@ -47,7 +47,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size { get; set; } = new Vector3(1, 1, 1);
-        internal override Vector3 Half { get { return size * 0.5f; } }
+        internal override Vector3 Half { get { return Vector3.Scale(size, 0.5f); } }
     }
 
     public class SphereCollider : Collider
@@ -88,6 +88,8 @@ namespace UnityEngine
     public class Camera
     {
         public static Camera main { get; } = new Camera();
+
+        Camera() { }
 
         // Screen units map to world units one to one: x and y kept, z as given.
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }

@@ -125,12 +125,12 @@ namespace UnityEngine
         internal Transform parent;
         internal readonly List<Transform> children = new List<Transform>();
         internal Vector3 local;
-        public Quaternion rotation { get; set; } = Quaternion.identity;
+        public Quaternion rotation { get; internal set; } = Quaternion.identity;
 
         // A child keeps its offset from its parent, so moving the parent moves it too.
         public Vector3 position
         {
-            get { return parent == null ? local : parent.position + local; }
+            get { return parent == null ? local : Vector3.Sum(parent.position, local); }
             set { local = parent == null ? value : value - parent.position; }
         }
 
