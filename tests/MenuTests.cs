@@ -19,8 +19,8 @@ public class MenuTests : Prueba
         Menu();
         MainMenu_Man menu = NuevoMenu();
         GameObject sfx = GameObject.Find("ButtonSfx"), musica = GameObject.Find("MusicMenu");
-        Assert.Equal("Mus_On", Estado(menu.animMus));
-        Assert.Equal("SFX_On", Estado(menu.animSfx));
+        Assert.Equal("Mus_On", menu.animMus.state);
+        Assert.Equal("SFX_On", menu.animSfx.state);
 
         menu.OnClickPlay();
         Assert.True(menu.PopUp_Play.activeSelf);
@@ -42,10 +42,10 @@ public class MenuTests : Prueba
         Assert.True(menu.Cargando.activeSelf);
 
         menu.OnClickMusic();
-        Assert.Equal("Mus_Off", Estado(menu.animMus));
+        Assert.Equal("Mus_Off", menu.animMus.state);
         Assert.False(musica.GetComponent<AudioSource>().enabled);
         menu.OnClickMusic();
-        Assert.Equal("Mus_On", Estado(menu.animMus));
+        Assert.Equal("Mus_On", menu.animMus.state);
         Assert.True(musica.GetComponent<AudioSource>().enabled);
 
         menu.OnClickSi();
@@ -66,16 +66,16 @@ public class MenuTests : Prueba
         sfx.GetComponent<AudioSource>().enabled = false;
         musica.GetComponent<AudioSource>().enabled = false;
         MainMenu_Man menu = NuevoMenu();
-        Assert.Equal("SFX_Off", Estado(menu.animSfx));
-        Assert.Equal("Mus_Off", Estado(menu.animMus));
+        Assert.Equal("SFX_Off", menu.animSfx.state);
+        Assert.Equal("Mus_Off", menu.animMus.state);
 
         menu.OnClickSFX();
-        Assert.Equal("SFX_On", Estado(menu.animSfx));
+        Assert.Equal("SFX_On", menu.animSfx.state);
         Assert.True(sfx.GetComponent<AudioSource>().enabled);
         menu.OnClickMusic();
         Assert.True(musica.GetComponent<AudioSource>().enabled);
         menu.OnClickSFX();
-        Assert.Equal("SFX_Off", Estado(menu.animSfx));
+        Assert.Equal("SFX_Off", menu.animSfx.state);
         Assert.False(sfx.GetComponent<AudioSource>().enabled);
     }
 

@@ -89,18 +89,18 @@ public class NivelTests : Prueba
 
         t.ui.SfxContainer.SetActive(true);
         t.ui.OnClickSFX();
-        Assert.Equal("SFX_Off", Estado(t.ui.ButtonSonud));
+        Assert.Equal("SFX_Off", t.ui.ButtonSonud.state);
         Assert.False(sfx.GetComponent<AudioSource>().enabled || t.ui.SfxContainer.activeSelf);
         t.ui.OnClickSFX();
-        Assert.Equal("SFX_On", Estado(t.ui.ButtonSonud));
+        Assert.Equal("SFX_On", t.ui.ButtonSonud.state);
         Assert.True(sfx.GetComponent<AudioSource>().enabled && t.ui.SfxContainer.activeSelf);
 
         t.ui.OnClickMusic();
-        Assert.Equal("Mus_Off", Estado(t.ui.MusicMenu_));
+        Assert.Equal("Mus_Off", t.ui.MusicMenu_.state);
         Assert.False(t.musicaNivel.GetComponent<AudioSource>().enabled || menu.GetComponent<AudioSource>().enabled);
         t.musicaNivel.GetComponent<AudioSource>().Stop();
         t.ui.OnClickMusic();
-        Assert.Equal("Mus_On", Estado(t.ui.MusicMenu_));
+        Assert.Equal("Mus_On", t.ui.MusicMenu_.state);
         Assert.True(t.musicaNivel.GetComponent<AudioSource>().enabled && menu.GetComponent<AudioSource>().enabled);
         Assert.True(Suena(t.musicaNivel));
         Assert.False(Suena(menu));
@@ -125,14 +125,14 @@ public class NivelTests : Prueba
         Assert.False(t.musicaNivel.GetComponent<AudioSource>().enabled);
         t.ui.OnPlayStLevel();
         t.ui.OnClickPause();
-        Assert.Equal("Mus_Off", Estado(t.ui.MusicMenu_));
-        Assert.Equal("SFX_Off", Estado(t.ui.ButtonSonud));
+        Assert.Equal("Mus_Off", t.ui.MusicMenu_.state);
+        Assert.Equal("SFX_Off", t.ui.ButtonSonud.state);
 
         t.ui.OnClickMusic();
-        Assert.Equal("Mus_On", Estado(t.ui.MusicMenu_));
+        Assert.Equal("Mus_On", t.ui.MusicMenu_.state);
         Assert.True(t.musicaNivel.GetComponent<AudioSource>().enabled && menu.GetComponent<AudioSource>().enabled);
         t.ui.OnClickSFX();
-        Assert.Equal("SFX_On", Estado(t.ui.ButtonSonud));
+        Assert.Equal("SFX_On", t.ui.ButtonSonud.state);
         Assert.True(sfx.GetComponent<AudioSource>().enabled);
     }
 

@@ -47,8 +47,6 @@ public abstract class Prueba : IDisposable
 
     protected static bool Suena(GameObject go) { return go.GetComponent<AudioSource>().isPlaying; }
 
-    protected static string Estado(Animator a) { return a.state; }
-
     /// <summary>Un objeto tocable: etiqueta y caja, o disparador.</summary>
     protected static GameObject Cuerpo(string tag, float x, float y, bool trigger = false)
     {

@@ -58,8 +58,7 @@ namespace UnityEngine
             foreach (GameObject part in Tree(go))
             {
                 part.inWorld = false;
-                world.Remove(part);
-                components.RemoveAll(c => ReferenceEquals(c.gameObject, part));
+                Unlist(part);
             }
         }
 
@@ -135,10 +134,15 @@ namespace UnityEngine
             foreach (GameObject part in Tree(go).ToList())
             {
                 part.destroyed = true;
-                world.Remove(part);
-                components.RemoveAll(c => ReferenceEquals(c.gameObject, part));
+                Unlist(part);
             }
             if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+        }
+
+        static void Unlist(GameObject part)
+        {
+            world.Remove(part);
+            components.RemoveAll(c => ReferenceEquals(c.gameObject, part));
         }
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time)
