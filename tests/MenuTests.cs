@@ -61,10 +61,8 @@ public class MenuTests : Prueba
     [Fact]
     public void MenuTogglesAlignWithSourcesAlreadyOffAndTurnThemOnAtTheNextClick()
     {
-        Menu();
+        MenuSilenciado();
         GameObject sfx = GameObject.Find("ButtonSfx"), musica = GameObject.Find("MusicMenu");
-        sfx.GetComponent<AudioSource>().enabled = false;
-        musica.GetComponent<AudioSource>().enabled = false;
         MainMenu_Man menu = NuevoMenu();
         Assert.Equal("SFX_Off", menu.animSfx.state);
         Assert.Equal("Mus_Off", menu.animMus.state);

@@ -117,10 +117,8 @@ public class NivelTests : Prueba
     [Fact]
     public void FirstPauseAlignsTheLevelTogglesWithSourcesAlreadyOff()
     {
-        Menu();
+        MenuSilenciado();
         GameObject sfx = GameObject.Find("ButtonSfx"), menu = GameObject.Find("MusicMenu");
-        sfx.GetComponent<AudioSource>().enabled = false;
-        menu.GetComponent<AudioSource>().enabled = false;
         Taberna t = Construir();
         Assert.False(t.musicaNivel.GetComponent<AudioSource>().enabled);
         t.ui.OnPlayStLevel();

@@ -45,6 +45,14 @@ public abstract class Prueba : IDisposable
         return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(go, null);
     }
 
+    /// <summary>Los sonidos del menú, los dos ya apagados por el jugador.</summary>
+    protected static void MenuSilenciado()
+    {
+        Taberna.Menu();
+        GameObject.Find("ButtonSfx").GetComponent<AudioSource>().enabled = false;
+        GameObject.Find("MusicMenu").GetComponent<AudioSource>().enabled = false;
+    }
+
     protected static bool Suena(GameObject go) { return go.GetComponent<AudioSource>().isPlaying; }
 
     /// <summary>Un objeto tocable: etiqueta y caja, o disparador.</summary>
