@@ -279,6 +279,7 @@ public class UI_Ingame_Manager : MonoBehaviour
         tiempoParcialHink = 0;
         tiempoParcialImox = 0;
         tiempoParcialShagal = 0;
+        ReiniciarRelojesGoblins();
 
        
         tiempoNivel = 0;
@@ -312,6 +313,23 @@ public class UI_Ingame_Manager : MonoBehaviour
 
         SceneManager.LoadSceneAsync("MenuPrincipal");
 
+    }
+
+    /// <summary>
+    /// The goblins' clocks and stop flags are statics too, so every play starts them from 0.
+    /// </summary>
+    private void ReiniciarRelojesGoblins()
+    {
+        Hink_IA.tiempoHink = 0;
+        Hink_IA.stopHink = false;
+        Grold_IA.tiempoGrold = 0;
+        Grold_IA.stopGrold = false;
+        Hagob_IA.tiempoHagob = 0;
+        Hagob_IA.stopHagob = false;
+        Shagal_IA.tiempoShagal = 0;
+        Shagal_IA.stopShagal = false;
+        Imox_IA.tiempoImox = 0;
+        Imox_IA.stopImox = false;
     }
 
     public void OnClickPause()
@@ -446,6 +464,7 @@ public class UI_Ingame_Manager : MonoBehaviour
         tiempoParcialHink = 0;
         tiempoParcialImox = 0;
         tiempoParcialShagal = 0;
+        ReiniciarRelojesGoblins();
 
         tiempoNivel = 0;
         tiempoEnPartida = 0;
@@ -526,6 +545,7 @@ public class UI_Ingame_Manager : MonoBehaviour
         tiempoParcialHink = 0;
         tiempoParcialImox = 0;
         tiempoParcialShagal = 0;
+        ReiniciarRelojesGoblins();
 
         tiempoNivel = 0;
 

@@ -180,28 +180,48 @@ public class NivelTests : Prueba
         }
     }
 
-    /// <summary>Juega el nivel como el ejemplo: Hink, las dos mesas, la ruta por la fila 2 y Play.</summary>
-    public static Taberna Jugar()
+    /// <summary>
+    /// Juega el nivel como el ejemplo: Hink, las dos mesas, la ruta por la fila 2 (o con un rodeo por las
+    /// filas 0 y 4, ocho casillas más) y Play. Sin nivel, abre el menú y construye Taberna_LVL1.
+    /// </summary>
+    public static Taberna Jugar(Taberna t = null, bool rodeo = false)
     {
-        Menu();
-        Taberna t = Construir();
+        if (t == null)
+        {
+            Menu();
+            t = Construir();
+        }
         t.ui.OnPlayStLevel();
         t.seleccion.OnClickHink();
         t.UbicarMesas();
         t.ui.OnRouteButton();
-        t.DibujarRuta();
+        if (!rodeo) t.DibujarRuta();
+        else
+        {
+            Apretar(t.seleccion.gPunto1.position);
+            foreach (var (x, y) in new[] { (0, 2), (0, 0), (2, 0), (2, 2), (7, 2), (7, 4), (9, 4), (9, 2) }) Mover(new Vector3(x, y, 0));
+            Soltar();
+        }
         Frames(1.5f);
         t.ui.OnPlayButton();
         return t;
+    }
+
+    /// <summary>Frames hasta la ventana de resultado; devuelve los segundos que pasaron.</summary>
+    static float HastaElResultado(Taberna t)
+    {
+        int frames = 0;
+        for (; frames < 600 && !t.desempeno.desempeño_PopUp.activeSelf; frames++) Engine.Frame(Paso);
+        Assert.True(t.desempeno.desempeño_PopUp.activeSelf);
+        return frames * Paso;
     }
 
     [Fact]
     public void Job15_CleanLevelWinsThreeHelmetsAndSavesThem()
     {
         Taberna t = Jugar();
-        for (int i = 0; i < 400 && !t.desempeno.desempeño_PopUp.activeSelf; i++) Engine.Frame(Paso);
+        HastaElResultado(t);
         ActivateDesempñeoW d = t.desempeno;
-        Assert.True(d.desempeño_PopUp.activeSelf);
         Assert.True(Suena(t.victoria));
         Assert.False(Suena(t.musicaNivel));
         Assert.Equal("96%", d.space.text);
@@ -217,6 +237,29 @@ public class NivelTests : Prueba
         PlayerPrefs.file = PlayerPrefs.file;
         Assert.Equal(3, PlayerPrefs.GetInt("Taberna_LVL1"));
         Assert.Equal(3, PlayerPrefs.GetInt("cantidadCascos"));
+    }
+
+    static float Segundos(UnityEngine.UI.Text texto) { return float.Parse(texto.text.Replace(" segs", "")); }
+
+    [Fact]
+    public void ReplayAndNextLevelStartTheGoblinClocksAgain()
+    {
+        Menu();
+        Taberna t = Jugar(Construir(), true);
+        float caminado = HastaElResultado(t);
+        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
+
+        t.ui.OnReplayButton();
+        Engine.Frame(Paso);
+        t = Jugar(Construir());
+        caminado = HastaElResultado(t);
+        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
+
+        t.ui.NextLVL();
+        Engine.Frame(Paso);
+        t = Jugar(Construir("Taberna_LVL2"), true);
+        caminado = HastaElResultado(t);
+        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
     }
 
     /// <summary>La salida de un nivel con Hink afuera: usado segundos del reloj y sombras casillas de ruta.</summary>
