@@ -80,15 +80,15 @@ public class DesenpenoTuto3 : MonoBehaviour
 
                 // The timers are cleared before the elapsed time is taken so the time shown is
                 // fixed at this point.
-                UI_Ingame_Manager.activarCronometroGoblinRuta = false;
-                UI_Ingame_Manager.activarCronometroGoblinPlay = false;
-                UI_Ingame_Manager.tiempoEnPartida = UI_Ingame_Manager.tiempoNivel - UI_Ingame_Manager.tiempo;
+                DescontarTuto3.activarCronometroGoblinRuta = false;
+                DescontarTuto3.activarCronometroGoblinPlay = false;
+                DescontarTuto3.tiempoEnPartida = DescontarTuto3.tiempoNivel - DescontarTuto3.tiempo;
 
                 // Uses the same integer-division space formula as the tutorial score, so results
                 // round down in whole steps.
                 espacio = 100 - Hink_IA.distanciaHink * 100 / (144 - (AlmNumMesas.cantT1 + AlmNumMesas.cantT2 * 2 + 10));
 
-                goblinTime.text = (UI_Ingame_Manager.tiempoDesdePlay).ToString("f0") + " segs";
+                goblinTime.text = (DescontarTuto3.tiempoDesdePlay).ToString("f0") + " segs";
 
                 goblinDistance.text = (Hink_IA.distanciaHink * 1.2f).ToString("f2") + " m";
 
@@ -96,14 +96,14 @@ public class DesenpenoTuto3 : MonoBehaviour
 
                 // Abs keeps the shown time positive if tiempo has already gone below zero, but the
                 // helmet tests still use the signed value.
-                totalTime.text = Mathf.Abs(UI_Ingame_Manager.tiempoEnPartida).ToString("f0") + " segs";
+                totalTime.text = Mathf.Abs(DescontarTuto3.tiempoEnPartida).ToString("f0") + " segs";
 
                 //CASCOS
-                if (UI_Ingame_Manager.tiempoEnPartida <= 30 && espacio > 88)
+                if (DescontarTuto3.tiempoEnPartida <= 30 && espacio > 88)
                 {
                     casco3.SetActive(true);
                 }
-                else if (UI_Ingame_Manager.tiempoEnPartida <= 40 && espacio > 78)
+                else if (DescontarTuto3.tiempoEnPartida <= 40 && espacio > 78)
                 {
                     casco2.SetActive(true);
 
@@ -113,11 +113,11 @@ public class DesenpenoTuto3 : MonoBehaviour
                     casco1.SetActive(true);
                 }
 
-                Debug.Log("activarCronometroGoblinPlay tiempo:  " + UI_Ingame_Manager.tiempoDesdePlay);
-                Debug.Log("activarCronometroGoblins tiempo: " + UI_Ingame_Manager.tiempoDesdeRuta);
-                Debug.Log("tiempoEnPartida " + UI_Ingame_Manager.tiempoEnPartida);
-                Debug.Log("tiempoNivel " + UI_Ingame_Manager.tiempoNivel);
-                Debug.Log("tiempo " + UI_Ingame_Manager.tiempo);
+                Debug.Log("activarCronometroGoblinPlay tiempo:  " + DescontarTuto3.tiempoDesdePlay);
+                Debug.Log("activarCronometroGoblins tiempo: " + DescontarTuto3.tiempoDesdeRuta);
+                Debug.Log("tiempoEnPartida " + DescontarTuto3.tiempoEnPartida);
+                Debug.Log("tiempoNivel " + DescontarTuto3.tiempoNivel);
+                Debug.Log("tiempo " + DescontarTuto3.tiempo);
                 // Stopping time does not stop Update, so while the condition holds the sound,
                 // popup and helmet code all run again every frame.
                 Time.timeScale = 0f;

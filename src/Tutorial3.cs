@@ -135,11 +135,11 @@ public class Tutorial3 : MonoBehaviour
     /// </summary>
     public void OnExitButton()
     {
-        tiempo = 60f;
-        tiempoNivel = 0f;
-        tiempoEnPartida = 0f;
-        tiempoDesdePlay = 0f;
-        tiempoDesdeRuta = 0f;
+        DescontarTuto3.tiempo = 60f;
+        DescontarTuto3.tiempoNivel = 0f;
+        DescontarTuto3.tiempoEnPartida = 0f;
+        DescontarTuto3.tiempoDesdePlay = 0f;
+        DescontarTuto3.tiempoDesdeRuta = 0f;
         UltimoJiff.SetActive(true);
     }
 
@@ -149,11 +149,11 @@ public class Tutorial3 : MonoBehaviour
     public void OnReplayButton()
     {
         Time.timeScale = 1f;
-        tiempo = 60f;
-        tiempoNivel = 0f;
-        tiempoEnPartida = 0f;
-        tiempoDesdePlay = 0f;
-        tiempoDesdeRuta = 0f;
+        DescontarTuto3.tiempo = 60f;
+        DescontarTuto3.tiempoNivel = 0f;
+        DescontarTuto3.tiempoEnPartida = 0f;
+        DescontarTuto3.tiempoDesdePlay = 0f;
+        DescontarTuto3.tiempoDesdeRuta = 0f;
         MesasTutorialUlti.AlmNumMesas.cantT1 = 0;
         MesasTutorialUlti.AlmNumMesas.cantT2 = 0;
         

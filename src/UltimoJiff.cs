@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows JiffFinal once 2 seconds of scaled time have passed since this object became active.
+/// Shows JiffFinal once 2 seconds of real time have passed since this object became active.
 /// </summary>
 public class UltimoJiff : MonoBehaviour
 {
@@ -27,8 +27,8 @@ public class UltimoJiff : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Time.deltaTime is scaled, so the delay stops while Time.timeScale is 0.
-        tiempo_Start += Time.deltaTime;
+        // Real time, since every way this panel opens leaves Time.timeScale at 0.
+        tiempo_Start += Time.unscaledDeltaTime;
 
         if (tiempo_Start >= tiempo_End)
         {

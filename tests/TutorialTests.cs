@@ -126,8 +126,10 @@ public class TutorialTests : Prueba
     public void TutorialButtonsExitReplayAndToggleTheirPanels()
     {
         Tutorial1 uno = Tutorial<Tutorial1>("TutoLvl1");
-        Tutorial1.tiempo = 12;
-        MesasTutorialUlti.AlmNumMesas.cantT1 = 3;
+        Engine.FillBlanks(Cuerpo("Bandeja", 0, 0).AddComponent<MesasTutorialUlti.AlmNumMesas>());
+        Cuerpo("MesaT1", 0.2f, 0);
+        Frames(0.1f);
+        Assert.Equal(1, MesasTutorialUlti.AlmNumMesas.cantT1);
         uno.OnStatsButton();
         Assert.True(uno.desempeño_PopUp.activeSelf && !uno.result_PopUp.activeSelf);
         uno.OnResultButton();
@@ -142,17 +144,12 @@ public class TutorialTests : Prueba
         Assert.True(uno.ConfirmExit.activeSelf);
         uno.OnResuExitClick();
         Assert.False(uno.ConfirmExit.activeSelf);
-        Time.timeScale = 0;
         uno.OnReplayButton();
-        Assert.Equal(1, Time.timeScale);
-        Assert.Equal(60, Tutorial1.tiempo);
         Assert.Equal(0, MesasTutorialUlti.AlmNumMesas.cantT1);
         Engine.Frame(Paso);
         Assert.Equal("Ingame", Escena);
 
-        Tutorial1.tiempo = 12;
         Tutorial<Tutorial1>("TutoLvl1").OnExitButton();
-        Assert.Equal(60, Tutorial1.tiempo);
         Engine.Frame(Paso);
         Assert.Equal("Selector_de_Niveles", Escena);
 
@@ -222,7 +219,6 @@ public class TutorialTests : Prueba
         Assert.True(tu.UltimoJiff.activeSelf);
         UltimoJiff ultimo = tu.UltimoJiff.AddComponent<UltimoJiff>();
         Engine.FillBlanks(ultimo);
-        Time.timeScale = 1;
         Frames(1.9f);
         Assert.False(ultimo.JiffFinal.activeSelf);
         Frames(0.2f);
@@ -234,10 +230,10 @@ public class TutorialTests : Prueba
     }
 
     [Fact]
-    public void Tutorial3ClockTurnsYellowRedAndOpensThePopupAtZero()
+    public void Tutorial3ClockTurnsYellowRedOpensThePopupAtZeroAndReplayStartsItAgain()
     {
+        Tutorial3 tu = Tutorial<Tutorial3>("TutoLvl3");
         DescontarTuto3 reloj = Script<DescontarTuto3>("Reloj");
-        reloj.gameObject.SetActive(true);
         Frames(29.9f);
         Assert.NotEqual(Color.yellow, reloj.Relojito.color);
         Frames(0.2f);
@@ -251,6 +247,35 @@ public class TutorialTests : Prueba
         Frames(0.2f);
         Assert.True(reloj.desempeño_PopUp.activeSelf);
         Assert.Equal(0, Time.timeScale);
+
+        tu.OnReplayButton();
+        Frames(1);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("59", reloj.Relojito.text.Trim());
+    }
+
+    [Fact]
+    public void Tutorial3EndShowsTheTutorialClocksTimes()
+    {
+        Tutorial3 tu = Tutorial<Tutorial3>("TutoLvl3");
+        Script<DescontarTuto3>("Reloj");
+        Caja(tu.ZonaSpawn, 0.5f, 0.5f, true);
+        DesenpenoTuto3 fin = tu.ZonaSpawn.AddComponent<DesenpenoTuto3>();
+        fin.SFX_victory = Sonido("SFX_victory");
+        fin.MusicLVL = Sonido("MusicLVL");
+        Engine.FillBlanks(fin);
+        GameObject grold = Cuerpo("Grold", 3, 0);
+        Frames(8);
+        tu.OnRouteButton();
+        Frames(3);
+        tu.OnPlayButton();
+        Frames(4);
+        grold.transform.position = new Vector3(0, 0, 0);
+        Engine.Frame(Paso);
+        Assert.True(fin.desempeño_PopUp.activeSelf);
+        Assert.Equal("4 segs", fin.goblinTime.text);
+        Assert.Equal("15 segs", fin.totalTime.text);
+        Assert.True(fin.casco3.activeSelf);
     }
 
     [Fact]

@@ -88,6 +88,7 @@ namespace UnityEngine
                 activeScene = pendingScene;
                 pendingScene = null;
             }
+            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             scaledTime += Time.deltaTime;
 
