@@ -239,27 +239,28 @@ public class NivelTests : Prueba
         Assert.Equal(3, PlayerPrefs.GetInt("cantidadCascos"));
     }
 
-    static float Segundos(UnityEngine.UI.Text texto) { return float.Parse(texto.text.Replace(" segs", "")); }
-
     [Fact]
     public void ReplayAndNextLevelStartTheGoblinClocksAgain()
     {
+        // La ventana de resultado muestra el tiempo que Hink caminó en esta partida.
+        void MuestraEstaPartida(Taberna jugada)
+        {
+            float caminado = HastaElResultado(jugada);
+            Assert.InRange(float.Parse(jugada.desempeno.textTiempoHink.text.Replace(" segs", "")), caminado - 1, caminado + 1);
+        }
+
         Menu();
         Taberna t = Jugar(Construir(), true);
-        float caminado = HastaElResultado(t);
-        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
+        MuestraEstaPartida(t);
 
         t.ui.OnReplayButton();
         Engine.Frame(Paso);
         t = Jugar(Construir());
-        caminado = HastaElResultado(t);
-        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
+        MuestraEstaPartida(t);
 
         t.ui.NextLVL();
         Engine.Frame(Paso);
-        t = Jugar(Construir("Taberna_LVL2"), true);
-        caminado = HastaElResultado(t);
-        Assert.InRange(Segundos(t.desempeno.textTiempoHink), caminado - 1, caminado + 1);
+        MuestraEstaPartida(Jugar(Construir("Taberna_LVL2"), true));
     }
 
     /// <summary>La salida de un nivel con Hink afuera: usado segundos del reloj y sombras casillas de ruta.</summary>

@@ -254,16 +254,24 @@ public class TutorialTests : Prueba
         Assert.Equal("59", reloj.Relojito.text.Trim());
     }
 
+    /// <summary>El final del tutorial 3 en la zona dada, con sus sonidos y la música del nivel.</summary>
+    static DesenpenoTuto3 Fin(GameObject zona)
+    {
+        DesenpenoTuto3 fin = zona.AddComponent<DesenpenoTuto3>();
+        fin.SFX_victory = Sonido("SFX_victory");
+        fin.SFX_derrota = Sonido("SFX_derrota");
+        fin.MusicLVL = Sonido("MusicLVL");
+        Engine.FillBlanks(fin);
+        return fin;
+    }
+
     [Fact]
     public void Tutorial3EndShowsTheTutorialClocksTimes()
     {
         Tutorial3 tu = Tutorial<Tutorial3>("TutoLvl3");
         Script<DescontarTuto3>("Reloj");
         Caja(tu.ZonaSpawn, 0.5f, 0.5f, true);
-        DesenpenoTuto3 fin = tu.ZonaSpawn.AddComponent<DesenpenoTuto3>();
-        fin.SFX_victory = Sonido("SFX_victory");
-        fin.MusicLVL = Sonido("MusicLVL");
-        Engine.FillBlanks(fin);
+        DesenpenoTuto3 fin = Fin(tu.ZonaSpawn);
         GameObject grold = Cuerpo("Grold", 3, 0);
         Frames(8);
         tu.OnRouteButton();
@@ -284,11 +292,7 @@ public class TutorialTests : Prueba
         foreach (bool limpia in new[] { true, false })
         {
             Engine.Reset();
-            DesenpenoTuto3 fin = Cuerpo("Salida", 0, 0, true).AddComponent<DesenpenoTuto3>();
-            fin.SFX_victory = Sonido("SFX_victory");
-            fin.SFX_derrota = Sonido("SFX_derrota");
-            fin.MusicLVL = Sonido("MusicLVL");
-            Engine.FillBlanks(fin);
+            DesenpenoTuto3 fin = Fin(Cuerpo("Salida", 0, 0, true));
             Cuerpo(limpia ? "MesaLimpia" : "MesaT1", 5, 5);
             GameObject hink = Cuerpo("Hink", -3, 0), grold = Cuerpo("Grold", 3, 0);
             Frames(0.5f);
