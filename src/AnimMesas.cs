@@ -197,12 +197,13 @@ public class AnimMesas : MonoBehaviour {
 	CleanSFX.Stop();
 }
 /// <summary>
-/// Called by name through Invoke from Update, 3 seconds after "NegarDrag" goes inactive.
+/// Called by name through Invoke from Update, 3 seconds after "NegarDrag" goes inactive; a table
+/// already cleaned by then (tagged "MesaLimpia") stays clean.
 /// </summary>
 void MesaT1SuciaOn(){
-	MesaPequeñasSucia.SetActive(true);
+	if(this.gameObject.tag=="MesaT1") MesaPequeñasSucia.SetActive(true);
 }
 void MesaT2SuciaOn(){
-	MesaMedianaSucia.SetActive(true);
+	if(this.gameObject.tag=="MesaT2") MesaMedianaSucia.SetActive(true);
 }
 }

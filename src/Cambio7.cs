@@ -42,8 +42,8 @@ public class Cambio7 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Re-runs every frame after 6 seconds, so MusicaEta.Play() is called every frame and may
-        // restart the track each time.
+        // Re-runs every frame after 6 seconds; MusicaEta.Play() is called only while the track is
+        // not playing, so it is not restarted each time.
         tiempo_Start += Time.deltaTime;
         if (tiempo_Start >= tiempo_End)
         {
@@ -62,7 +62,7 @@ public class Cambio7 : MonoBehaviour
             MesasSuciasMedianas.SetActive(true);
             MesasSuciasMedianas2.SetActive(true);
 
-            MusicaEta.GetComponent<AudioSource>().Play();
+            if (!MusicaEta.GetComponent<AudioSource>().isPlaying) MusicaEta.GetComponent<AudioSource>().Play();
 
             // Jiff7 is hidden every frame after the 6 seconds, overriding anything that turns it
             // back on later.

@@ -31,8 +31,8 @@ public class Comiendo2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // After the threshold, this block repeats every frame, including the call to MusicaEta's
-        // Play().
+        // After the threshold, this block repeats every frame; MusicaEta's Play() is called only
+        // while the track is not playing.
         tiempo_Start += Time.deltaTime;
         if (tiempo_Start >= tiempo_End)
         {
@@ -46,7 +46,7 @@ public class Comiendo2 : MonoBehaviour
             MesasSuciasMedianas.SetActive(true);
             MesasSuciasMedianas2.SetActive(true);
 
-            MusicaEta.GetComponent<AudioSource>().Play();
+            if (!MusicaEta.GetComponent<AudioSource>().isPlaying) MusicaEta.GetComponent<AudioSource>().Play();
         }
     }
 }

@@ -101,15 +101,14 @@ public class CreadorRuta : MonoBehaviour
             if(movValido==true && proximidadValida==true){ //primer if, si el movimiento es valido
             
                 if(tagActual=="pg1"){
-                // The field is overwritten with the new instance, so every later shade is cloned
-                // from the one before it.
-                prefabBlueShade = Instantiate(prefabBlueShade, Collider.transform.position, Collider.transform.rotation);
+                // Every shade is cloned from the original prefab.
+                Instantiate(prefabBlueShade, Collider.transform.position, Collider.transform.rotation);
                 }
                     if(tagActual=="pg2"){
-                prefabRedShade = Instantiate(prefabRedShade, Collider.transform.position, Collider.transform.rotation);
+                Instantiate(prefabRedShade, Collider.transform.position, Collider.transform.rotation);
                 }
                     if(tagActual=="pg3"){
-                prefabGreenShade = Instantiate(prefabGreenShade, Collider.transform.position, Collider.transform.rotation);
+                Instantiate(prefabGreenShade, Collider.transform.position, Collider.transform.rotation);
 }
             // A point is only recorded as the last accepted one when a shade is placed, so spacing
             // is measured between placed shades.

@@ -8,8 +8,7 @@ public class DescontarTuto3 : MonoBehaviour
 {
 
     /// <summary>
-    /// Static, so the value survives a scene reload and is not reset to 60 unless something else
-    /// sets it.
+    /// Static, so the value survives a scene reload; Start sets it back to 60 on every load.
     /// </summary>
     public static float tiempo = 60f;
 
@@ -35,6 +34,10 @@ public class DescontarTuto3 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // Only Update counts these, so a new load starts them again, even after the countdown ran out.
+        tiempo = 60f;
+        tiempoDesdeRuta = 0;
+        tiempoDesdePlay = 0;
         Relojito.text = "" + tiempo;
 
         tiempoNivel = tiempo;

@@ -43,6 +43,9 @@ public class DesenpenoTuto3 : MonoBehaviour
     private int GoblinsOnTrigger;
     private int GoblinsActivos;
 
+    // Set once the result is shown, so the win or loss is decided only once.
+    private bool Paso;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -71,7 +74,7 @@ public class DesenpenoTuto3 : MonoBehaviour
         // passes at once.
         if(GoblinsActivos == GoblinsOnTrigger)
 		{
-            if (MesasSucias == 0)
+            if (MesasSucias == 0 && !Paso)
             {
                 SFX_victory.GetComponent<AudioSource>().Play();
                 MusicLVL.GetComponent<AudioSource>().Stop();
@@ -118,19 +121,21 @@ public class DesenpenoTuto3 : MonoBehaviour
                 Debug.Log("tiempoEnPartida " + DescontarTuto3.tiempoEnPartida);
                 Debug.Log("tiempoNivel " + DescontarTuto3.tiempoNivel);
                 Debug.Log("tiempo " + DescontarTuto3.tiempo);
-                // Stopping time does not stop Update, so while the condition holds the sound,
-                // popup and helmet code all run again every frame.
+                // Stopping time does not stop Update; Paso keeps the sound, popup and helmets from
+                // running again.
                 Time.timeScale = 0f;
+                Paso = true;
             }
 
             // Any table still tagged dirty when all goblins arrive shows the defeat screen.
-            if (MesasSucias > 0)
+            if (MesasSucias > 0 && !Paso)
             {
                 Derrota.SetActive(true);
                 condicion.SetActive(true);
                 MusicLVL.GetComponent<AudioSource>().Stop();
                 SFX_derrota.GetComponent<AudioSource>().Play();
                 Time.timeScale = 0f;
+                Paso = true;
 
             }
         }

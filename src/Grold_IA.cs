@@ -70,7 +70,7 @@ public class Grold_IA : MonoBehaviour
 
   public Vector2 FindClosestEnemy()
 {
-        // Once no "RedShade" is left, closest stays null and the next line throws.
+        // Once no "RedShade" is left, closest stays null and the goblin waits where it is.
         GameObject[] gos = GameObject.FindGameObjectsWithTag("RedShade");
         if(primeraVez==true){
              // Records how many red shades existed on the first call; it is static, so every
@@ -94,6 +94,7 @@ public class Grold_IA : MonoBehaviour
         }
     
                 WPTarget = closest;
+       if(closest==null) return transform.position;
        // A reached shade is retagged "pg0" so it drops out of the next search; this needs an exact
        // position match, which MoveTowards gives when it lands on the target.
        if(closest.transform.position==transform.position){

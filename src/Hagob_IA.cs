@@ -91,8 +91,8 @@ public class Hagob_IA : MonoBehaviour
 
 
     /// <summary>
-    /// Throws if no "GreenShade" object is left, because closestEnemy stays null and is then
-    /// dereferenced.
+    /// With no "GreenShade" object left, closestEnemy stays null and it returns its own position,
+    /// so the goblin waits.
     /// </summary>
     public Vector2 FindClosestEnemy()
     {
@@ -129,6 +129,7 @@ public class Hagob_IA : MonoBehaviour
 
         }
         WPTarget = closestEnemy;
+        if (closestEnemy == null) return transform.position;
         // Exact equality only holds once MoveTowards has landed on the point, which it does when
         // the remaining distance is within one step.
         if (closestEnemy.transform.position == transform.position)

@@ -80,7 +80,7 @@ public class Hink_IA : MonoBehaviour
 
 
     /// <summary>
-    /// Throws when no "BlueShade" object exists, since closestEnemy is still null.
+    /// With no "BlueShade" object left, or none yet, it returns its own position and the goblin waits.
     /// </summary>
     public Vector2 FindClosestEnemy()
     {
@@ -117,6 +117,7 @@ public class Hink_IA : MonoBehaviour
 
         }
         WPTarget = closestEnemy;
+        if (closestEnemy == null) return transform.position;
         // Exact match happens only after MoveTowards reaches the point.
         if (closestEnemy.transform.position == transform.position)
         {

@@ -87,7 +87,7 @@ public class Imox_IA : MonoBehaviour
 
 
     /// <summary>
-    /// Fails when no "LblueShade" objects remain, because closestEnemy is then null.
+    /// When no "LblueShade" objects remain, closestEnemy is null and it returns its own position.
     /// </summary>
     public Vector2 FindClosestEnemy()
     {
@@ -124,6 +124,7 @@ public class Imox_IA : MonoBehaviour
 
         }
         WPTarget = closestEnemy;
+        if (closestEnemy == null) return transform.position;
         // Retagging only on an exact match relies on MoveTowards snapping onto the target.
         if (closestEnemy.transform.position == transform.position)
         {

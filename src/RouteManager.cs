@@ -188,41 +188,40 @@ public class RouteManager : MonoBehaviour
          
 
 
-                if (boolR == false &&  primerR == false)
+                if (boolR == false &&  primerR == false && proximidadValida)
             {
 
                 if (tagActual == "pg1")
                 {
 
-                    // The field is overwritten with the new instance, so the next shade is a copy
-                    // of the last one placed rather than of the original prefab.
-                    prefabBlueShade = Instantiate(prefabBlueShade, Collider.transform.position, Collider.transform.rotation) as GameObject;
+                    // Every shade is a copy of the original prefab.
+                    Instantiate(prefabBlueShade, Collider.transform.position, Collider.transform.rotation);
 
                 }
                 if (tagActual == "pg2")
                 {
 
-                    prefabRedShade = Instantiate(prefabRedShade, Collider.transform.position, Collider.transform.rotation) as GameObject;
+                    Instantiate(prefabRedShade, Collider.transform.position, Collider.transform.rotation);
                 }
                 if (tagActual == "pg3")
                 {
 
-                    prefabGreenShade = Instantiate(prefabGreenShade, Collider.transform.position, Collider.transform.rotation) as GameObject;
+                    Instantiate(prefabGreenShade, Collider.transform.position, Collider.transform.rotation);
                 }
                 if (tagActual == "pg4")
                 {
 
-                    prefabPinkShade = Instantiate(prefabPinkShade, Collider.transform.position, Collider.transform.rotation) as GameObject;
+                    Instantiate(prefabPinkShade, Collider.transform.position, Collider.transform.rotation);
                 }
                 if (tagActual == "pg5")
                 {
 
-                    prefabLblueShade = Instantiate(prefabLblueShade, Collider.transform.position, Collider.transform.rotation) as GameObject;
+                    Instantiate(prefabLblueShade, Collider.transform.position, Collider.transform.rotation);
                 }
 
 
                 // Recording position and tag here lets the next collision compare against this
-                // point.
+                // point; a point too far from the last one gets no shade and is not recorded.
                 pViejo = Collider.transform.position;
                 pColor = Collider.transform.tag;
 

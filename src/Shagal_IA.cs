@@ -114,8 +114,9 @@ public class Shagal_IA : MonoBehaviour
 
             }
         }
-        // If no "PinkShade" object is left, closest stays null and the next lines dereference it.
+        // If no "PinkShade" object is left, closest stays null and the goblin waits where it is.
         WPTarget = closest;
+        if (closest == null) return transform.position;
 
         // Exact equality holds because MoveTowards lands precisely on the target once the
         // remaining distance fits in one step.

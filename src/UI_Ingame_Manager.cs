@@ -7,8 +7,8 @@ public class UI_Ingame_Manager : MonoBehaviour
     public int z;
     public GameObject routeManager;
     /// <summary>
-    /// Static, so its value outlives a scene load. Exit and replay put it back to 60 before
-    /// loading. Start reads whatever value it holds at that moment.
+    /// Static, so its value outlives a scene load. Exit, replay and next level put it back to 60
+    /// before loading. Start reads whatever value it holds at that moment.
     /// </summary>
     public static float tiempo = 60;
     private float tiempoAmarillo;
@@ -343,12 +343,12 @@ public class UI_Ingame_Manager : MonoBehaviour
             ButtonSFX.GetComponent<AudioSource>().Play();
         }
 
-        if (!MusicMenu.GetComponent<AudioSource>().enabled) 
+        if (MusicMenu != null && !MusicMenu.GetComponent<AudioSource>().enabled) 
         {
            MusicMenu_.Play("Mus_Off");
         }
 
-        if (!ButtonSFX.GetComponent<AudioSource>().enabled)
+        if (ButtonSFX != null && !ButtonSFX.GetComponent<AudioSource>().enabled)
         {
             ButtonSonud.Play("SFX_Off");
         }        
@@ -357,13 +357,13 @@ public class UI_Ingame_Manager : MonoBehaviour
         // example, contM becomes 1, so the next music click makes it 2 and turns music back on.
         if (playPauseFirstTime == false)
         {
-            if (MusicMenu.GetComponent<AudioSource>().enabled == false)
+            if (MusicMenu != null && MusicMenu.GetComponent<AudioSource>().enabled == false)
             {
                 MusicMenu_.Play("Mus_Off");
                 MusicET1.GetComponent<AudioSource>().enabled = false;
                 contM = 1;
             }
-            if (ButtonSFX.GetComponent<AudioSource>().enabled == false)
+            if (ButtonSFX != null && ButtonSFX.GetComponent<AudioSource>().enabled == false)
             {
                 ButtonSonud.Play("SFX_Off");
                 contS = 1;
@@ -387,14 +387,14 @@ public class UI_Ingame_Manager : MonoBehaviour
         if(contS == 1)
         {
             ButtonSonud.Play("SFX_Off");
-            ButtonSFX.GetComponent<AudioSource>().enabled = false;
+            if (ButtonSFX != null) ButtonSFX.GetComponent<AudioSource>().enabled = false;
 
             SfxContainer.SetActive(false);
         }
         if (contS == 2) 
         {
             ButtonSonud.Play("SFX_On");
-            ButtonSFX.GetComponent<AudioSource>().enabled = true;
+            if (ButtonSFX != null) ButtonSFX.GetComponent<AudioSource>().enabled = true;
 
             contS = 0;
             SfxContainer.SetActive(true);
@@ -416,13 +416,13 @@ public class UI_Ingame_Manager : MonoBehaviour
      
             MusicET1.GetComponent<AudioSource>().enabled = false;
 
-            MusicMenu.GetComponent<AudioSource>().enabled = false;
+            if (MusicMenu != null) MusicMenu.GetComponent<AudioSource>().enabled = false;
         }
         if (contM == 2)
         {
             MusicMenu_.Play("Mus_On");
             MusicET1.GetComponent<AudioSource>().enabled = true;
-            MusicMenu.GetComponent<AudioSource>().enabled = true;
+            if (MusicMenu != null) MusicMenu.GetComponent<AudioSource>().enabled = true;
 
             // The menu track is stopped so only the level track plays after unmuting.
             if (ButtonSFX != null) 
@@ -540,6 +540,7 @@ public class UI_Ingame_Manager : MonoBehaviour
         PantallaCarga.SetActive(true);
 
         pGrilla.tocoRutaa = false;
+        tiempo = 60;
         tiempoParcialGrold = 0;
         tiempoParcialHagob = 0;
         tiempoParcialHink = 0;
@@ -558,7 +559,8 @@ public class UI_Ingame_Manager : MonoBehaviour
         activarCronometroGoblinPlay = false;
         activarTiempoGeneral = false;
 
-
+        AlmNumMesas.cantT1 = 0;
+        AlmNumMesas.cantT2 = 0;
 
         // GetActiveScene keeps returning the current scene until the async load finishes, so only
         // one branch matches. The order is Taberna 1–9, Feria 1–9, Castillo 1–9, then

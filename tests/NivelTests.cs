@@ -50,6 +50,17 @@ public class NivelTests : Prueba
         Assert.False(t.ui.CapaST.activeSelf);
         Frames(1);
         Assert.Equal("59", t.Reloj);
+
+        // Pausa y botones de sonido sin los sonidos del menú.
+        t.ui.OnClickPause();
+        Assert.True(t.ui.Pop_UpPausa.activeSelf);
+        t.ui.SfxContainer.SetActive(true);
+        t.ui.OnClickSFX();
+        Assert.False(t.ui.SfxContainer.activeSelf);
+        t.ui.OnClickMusic();
+        t.ui.OnClickMusic();
+        Assert.Equal("Mus_On", t.ui.MusicMenu_.state);
+        Assert.True(Suena(t.musicaNivel));
     }
 
     [Fact]
@@ -162,6 +173,8 @@ public class NivelTests : Prueba
         t = Construir("Taberna_LVL2");
         t.ui.NextLVL();
         Assert.True(t.ui.PantallaCarga.activeSelf);
+        Assert.Equal(60, UI_Ingame_Manager.tiempo);
+        Assert.Equal(0, AlmNumMesas.cantT1 + AlmNumMesas.cantT2);
         Engine.Frame(Paso);
         Assert.Equal("Taberna_LVL3", Escena);
     }

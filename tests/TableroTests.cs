@@ -130,6 +130,9 @@ public class TableroTests : Prueba
         Assert.Equal("BlueShade", inicio.tag);
         Assert.False(inicio.GetComponent<BoxCollider>().enabled);
         Mover(V(9, 2));
+        // Un salto rápido del puntero hasta un punto lejano no deja sombra allí.
+        Input.mousePosition = V(8, 0);
+        Engine.Frame(Paso);
         Soltar();
         Engine.Frame(Paso);
         var esperadas = new[] { V(-1, 2) }.Concat(Enumerable.Range(1, 9).Select(x => V(x, 2)));
@@ -234,6 +237,7 @@ public class TableroTests : Prueba
             (typeof(Shagal_IA), "Shagal", "PinkShade", "WalkRight", 1.25f, 2.25f, "stopShagal", "tiempoShagal"),
             (typeof(Imox_IA), "Imox", "LblueShade", "WalkRight", 1.5f, 2.5f, "stopImox", "tiempoImox"),
         };
+        MonoBehaviour Goblin(Type ia, string tag) { return (MonoBehaviour)typeof(Taberna).GetMethod("Goblin").MakeGenericMethod(ia).Invoke(null, new object[] { tag, 0f, 0f }); }
         foreach (var g in goblins)
             foreach (string mesa in new[] { "MesaT1", "MesaT2" })
             {
@@ -243,7 +247,7 @@ public class TableroTests : Prueba
                 ui.ButtonMusic_Ingame.AddComponent<Animator>();
                 UI_Ingame_Manager.activarCronometroGoblinPlay = true;
                 g.ia.GetField(g.parada).SetValue(null, false);
-                var ia = (MonoBehaviour)typeof(Taberna).GetMethod("Goblin").MakeGenericMethod(g.ia).Invoke(null, new object[] { g.tag, 0f, 0f });
+                var ia = Goblin(g.ia, g.tag);
                 ia.tag = g.tag;
                 ia.enabled = true;
                 ia.GetComponent<BoxCollider>().enabled = true;
@@ -272,6 +276,25 @@ public class TableroTests : Prueba
                 Assert.True((float)reloj > pausa);
                 g.ia.GetField(g.reloj).SetValue(null, 0f);
             }
+
+        // Una ruta que termina antes de la salida: el goblin espera en su última sombra, sin errores.
+        var errores = new System.IO.StringWriter();
+        var consola = Console.Error;
+        Console.SetError(errores);
+        try
+        {
+            foreach (var g in goblins)
+            {
+                Engine.Reset();
+                var ia = Goblin(g.ia, g.tag);
+                ia.enabled = true;
+                Cuerpo(g.sombra, 1, 0);
+                Frames(1);
+                Assert.Equal(V(1, 0), ia.transform.position);
+            }
+        }
+        finally { Console.SetError(consola); }
+        Assert.Equal("", errores.ToString());
     }
 
     /// <summary>Una mesa sucia con su sonido de limpieza, como en la escena; "NegarDrag" visible.</summary>
@@ -289,11 +312,17 @@ public class TableroTests : Prueba
     {
         GameObject mesa = MesaSucia("MesaT2", out GameObject negarDrag, out GameObject limpieza);
         AnimMesas anim = mesa.GetComponent<AnimMesas>();
+        GameObject rapida = Mesa("MesaT1", 5, 5);
+        Engine.Frame(Paso);
         negarDrag.SetActive(false);
-        Frames(2.9f);
+        Frames(1);
+        Cuerpo("Hink", 5.5f, 5);
+        Frames(1.9f);
         Assert.False(anim.MesaMedianaSucia.activeSelf);
         Frames(0.2f);
         Assert.True(anim.MesaMedianaSucia.activeSelf);
+        Assert.Equal("MesaLimpia", rapida.tag);
+        Assert.False(rapida.GetComponent<AnimMesas>().MesaPequeñasSucia.activeSelf);
 
         Cuerpo("Grold", 0.5f, 0);
         Frames(0.1f);

@@ -252,6 +252,17 @@ public class TutorialTests : Prueba
         Frames(1);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("59", reloj.Relojito.text.Trim());
+
+        // Sale con el reloj en 0 y vuelve a cargar el tutorial 3: el reloj empieza otra vez.
+        Frames(60);
+        tu.OnCilckSiExit();
+        Engine.Frame(Paso);
+        Assert.Equal("MenuPrincipal", Escena);
+        Tutorial<Tutorial3>("TutoLvl3");
+        reloj = Script<DescontarTuto3>("Reloj");
+        Frames(1);
+        Assert.Equal("59", reloj.Relojito.text.Trim());
+        Assert.False(reloj.desempeño_PopUp.activeSelf);
     }
 
     /// <summary>El final del tutorial 3 en la zona dada, con sus sonidos y la música del nivel.</summary>
@@ -304,6 +315,10 @@ public class TutorialTests : Prueba
             Assert.Equal(limpia, fin.desempeño_PopUp.activeSelf && fin.casco3.activeSelf && Suena(fin.SFX_victory));
             Assert.Equal(!limpia, fin.Derrota.activeSelf && fin.condicion.activeSelf && Suena(fin.SFX_derrota));
             Assert.Equal(0, Time.timeScale);
+            fin.SFX_victory.GetComponent<AudioSource>().Stop();
+            fin.SFX_derrota.GetComponent<AudioSource>().Stop();
+            Frames(0.5f);
+            Assert.False(Suena(fin.SFX_victory) || Suena(fin.SFX_derrota));
         }
     }
 }
