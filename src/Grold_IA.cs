@@ -35,7 +35,7 @@ public class Grold_IA : MonoBehaviour
     void Update()
     {
         // Converting to Vector2 drops z, so the object is moved to z=0.
-        transform.position = Vector2.MoveTowards(transform.position, FindClosestEnemy(), Velocidad * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, FindClosestWaypoint(), Velocidad * Time.deltaTime);
 
 
         if(mesaD1==true){
@@ -68,7 +68,7 @@ public class Grold_IA : MonoBehaviour
   
 
 
-  public Vector2 FindClosestEnemy()
+  public Vector2 FindClosestWaypoint()
 {
         // Once no "RedShade" is left, closest stays null and the goblin waits where it is.
         GameObject[] gos = GameObject.FindGameObjectsWithTag("RedShade");

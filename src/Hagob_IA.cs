@@ -41,7 +41,7 @@ public class Hagob_IA : MonoBehaviour
         
         // The target is searched again every frame, so the route is followed by always stepping to
         // the closest remaining point; reached points are retagged so they drop out of the search.
-        transform.position = Vector2.MoveTowards(transform.position, FindClosestEnemy(), Velocidad * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, FindClosestWaypoint(), Velocidad * Time.deltaTime);
 
         // The flags are set by collisions and cleared inside the invoked handler, so each table
         // contact triggers one pause.
@@ -91,36 +91,36 @@ public class Hagob_IA : MonoBehaviour
 
 
     /// <summary>
-    /// With no "GreenShade" object left, closestEnemy stays null and it returns its own position,
+    /// With no "GreenShade" object left, closestWaypoint stays null and it returns its own position,
     /// so the goblin waits.
     /// </summary>
-    public Vector2 FindClosestEnemy()
+    public Vector2 FindClosestWaypoint()
     {
-        GameObject[] allEnemys;
-        allEnemys = GameObject.FindGameObjectsWithTag("GreenShade");
+        GameObject[] allWaypoints;
+        allWaypoints = GameObject.FindGameObjectsWithTag("GreenShade");
 
         // Records the point count once, on the first call, before any point is retagged.
         if(primeraVez) {
-            distanciaHagob = allEnemys.Length;
+            distanciaHagob = allWaypoints.Length;
             primeraVez = false;
         }
 
-        GameObject closestEnemy;
+        GameObject closestWaypoint;
         float minDistance = Mathf.Infinity;
 
         Vector3 currentPos = transform.position;
-        closestEnemy = null;
+        closestWaypoint = null;
 
-        foreach (GameObject enemys in allEnemys)
+        foreach (GameObject waypoint in allWaypoints)
         {
 
-            Vector3 diff = enemys.transform.position - currentPos;
+            Vector3 diff = waypoint.transform.position - currentPos;
 
             float curDistance = diff.sqrMagnitude;
             // Squared distance keeps the ordering of real distance without a square root.
             if (curDistance < minDistance)
             {
-                closestEnemy = enemys;
+                closestWaypoint = waypoint;
                 minDistance = curDistance;
                 
 
@@ -128,13 +128,13 @@ public class Hagob_IA : MonoBehaviour
 
 
         }
-        WPTarget = closestEnemy;
-        if (closestEnemy == null) return transform.position;
+        WPTarget = closestWaypoint;
+        if (closestWaypoint == null) return transform.position;
         // Exact equality only holds once MoveTowards has landed on the point, which it does when
         // the remaining distance is within one step.
-        if (closestEnemy.transform.position == transform.position)
+        if (closestWaypoint.transform.position == transform.position)
         {
-            closestEnemy.tag = "pg0";
+            closestWaypoint.tag = "pg0";
         }
 
         return WPTarget.transform.position;

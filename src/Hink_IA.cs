@@ -40,7 +40,7 @@ public class Hink_IA : MonoBehaviour
 
        
         // Closest point each frame; points reached are retagged "pg0" so the next call skips them.
-        transform.position = Vector2.MoveTowards(transform.position, FindClosestEnemy(), Velocidad * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, FindClosestWaypoint(), Velocidad * Time.deltaTime);
         if (mesaD1 == true)
         {
             Invoke("CallOnTouchM1", 0);
@@ -82,33 +82,33 @@ public class Hink_IA : MonoBehaviour
     /// <summary>
     /// With no "BlueShade" object left, or none yet, it returns its own position and the goblin waits.
     /// </summary>
-    public Vector2 FindClosestEnemy()
+    public Vector2 FindClosestWaypoint()
     {
-        GameObject[] allEnemys;
-        allEnemys = GameObject.FindGameObjectsWithTag("BlueShade");
+        GameObject[] allWaypoints;
+        allWaypoints = GameObject.FindGameObjectsWithTag("BlueShade");
 
         // The count is taken only on the first search, before any point has been retagged.
         if (primeraVez)
         {
-            distanciaHink = allEnemys.Length;
+            distanciaHink = allWaypoints.Length;
             primeraVez = false;
         }
 
-        GameObject closestEnemy;
+        GameObject closestWaypoint;
         float minDistance = Mathf.Infinity;
 
         Vector3 currentPos = transform.position;
-        closestEnemy = null;
+        closestWaypoint = null;
 
-        foreach (GameObject enemys in allEnemys)
+        foreach (GameObject waypoint in allWaypoints)
         {
 
-            Vector3 diff = enemys.transform.position - currentPos;
+            Vector3 diff = waypoint.transform.position - currentPos;
 
             float curDistance = diff.sqrMagnitude;
             if (curDistance < minDistance)
             {
-                closestEnemy = enemys;
+                closestWaypoint = waypoint;
                 minDistance = curDistance;
 
 
@@ -116,12 +116,12 @@ public class Hink_IA : MonoBehaviour
 
 
         }
-        WPTarget = closestEnemy;
-        if (closestEnemy == null) return transform.position;
+        WPTarget = closestWaypoint;
+        if (closestWaypoint == null) return transform.position;
         // Exact match happens only after MoveTowards reaches the point.
-        if (closestEnemy.transform.position == transform.position)
+        if (closestWaypoint.transform.position == transform.position)
         {
-            closestEnemy.tag = "pg0";
+            closestWaypoint.tag = "pg0";
         }
 
         return WPTarget.transform.position;

@@ -40,7 +40,7 @@ public class Imox_IA : MonoBehaviour
      
         // Moves toward whichever remaining point is nearest; reached points are retagged so the
         // route advances.
-        transform.position = Vector2.MoveTowards(transform.position, FindClosestEnemy(), Velocidad * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, FindClosestWaypoint(), Velocidad * Time.deltaTime);
         if (mesaD1 == true)
         {
             Invoke("CallOnTouchM1", 0);
@@ -87,35 +87,35 @@ public class Imox_IA : MonoBehaviour
 
 
     /// <summary>
-    /// When no "LblueShade" objects remain, closestEnemy is null and it returns its own position.
+    /// When no "LblueShade" objects remain, closestWaypoint is null and it returns its own position.
     /// </summary>
-    public Vector2 FindClosestEnemy()
+    public Vector2 FindClosestWaypoint()
     {
-        GameObject[] allEnemys;
-        allEnemys = GameObject.FindGameObjectsWithTag("LblueShade");
+        GameObject[] allWaypoints;
+        allWaypoints = GameObject.FindGameObjectsWithTag("LblueShade");
 
         // The count is fixed on the first call only.
         if (primeraVez)
         {
-            distanciaImox = allEnemys.Length;
+            distanciaImox = allWaypoints.Length;
             primeraVez = false;
         }
 
-        GameObject closestEnemy;
+        GameObject closestWaypoint;
         float minDistance = Mathf.Infinity;
 
         Vector3 currentPos = transform.position;
-        closestEnemy = null;
+        closestWaypoint = null;
 
-        foreach (GameObject enemys in allEnemys)
+        foreach (GameObject waypoint in allWaypoints)
         {
 
-            Vector3 diff = enemys.transform.position - currentPos;
+            Vector3 diff = waypoint.transform.position - currentPos;
 
             float curDistance = diff.sqrMagnitude;
             if (curDistance < minDistance)
             {
-                closestEnemy = enemys;
+                closestWaypoint = waypoint;
                 minDistance = curDistance;
 
 
@@ -123,12 +123,12 @@ public class Imox_IA : MonoBehaviour
 
 
         }
-        WPTarget = closestEnemy;
-        if (closestEnemy == null) return transform.position;
+        WPTarget = closestWaypoint;
+        if (closestWaypoint == null) return transform.position;
         // Retagging only on an exact match relies on MoveTowards snapping onto the target.
-        if (closestEnemy.transform.position == transform.position)
+        if (closestWaypoint.transform.position == transform.position)
         {
-            closestEnemy.tag = "pg0";
+            closestWaypoint.tag = "pg0";
         }
 
         return WPTarget.transform.position;

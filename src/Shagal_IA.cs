@@ -38,7 +38,7 @@ public class Shagal_IA : MonoBehaviour
     {
         // Moves in 2D at Velocidad units per second; when Velocidad is zero the position stays
         // put.
-        transform.position = Vector2.MoveTowards(transform.position, FindClosestEnemy(), Velocidad * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, FindClosestWaypoint(), Velocidad * Time.deltaTime);
 
         // Invoke with zero delay runs the handler on the next invoke pass, and the handler clears
         // the flag so it fires once per contact.
@@ -84,7 +84,7 @@ public class Shagal_IA : MonoBehaviour
     /// Returns the position of the nearest "PinkShade" object and retags it "pg0" on arrival, so
     /// the next frame picks the following waypoint.
     /// </summary>
-    public Vector2 FindClosestEnemy()
+    public Vector2 FindClosestWaypoint()
     {
 
 
