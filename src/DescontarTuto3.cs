@@ -54,12 +54,12 @@ public class DescontarTuto3 : MonoBehaviour
         // "f0" rounds to whole seconds, so 0.4 shows as " 0" before the time has run out.
         Relojito.text = " " + tiempo.ToString("f0");
 
-        if ((activarCronometroGoblinRuta) == true)
+        if (activarCronometroGoblinRuta == true)
         {
             tiempoDesdeRuta += Time.deltaTime;
         }
 
-        if ((activarCronometroGoblinPlay) == true)
+        if (activarCronometroGoblinPlay == true)
         {
             tiempoDesdePlay += Time.deltaTime;
         }

@@ -64,14 +64,14 @@ public class DesempeñoTuto : MonoBehaviour
             // 124, then 2000/124 = 16, so 84.
             espacio = 100 - Hink_IA.distanciaHink * 100 / (144 - (AlmNumMesas.cantT1 + AlmNumMesas.cantT2 * 2 + 10));
 
-            goblinTime.text = (DescontarTuto3.tiempoDesdePlay).ToString("f0") + " segs";
+            goblinTime.text = DescontarTuto3.tiempoDesdePlay.ToString("f0") + " segs";
 
             // Each unit of distance is shown as 1.2 m.
             goblinDistance.text = (Hink_IA.distanciaHink * 1.2f).ToString("f2") + " m";
 
-            space.text = (espacio).ToString("f0") + "%";
+            space.text = espacio.ToString("f0") + "%";
 
-            totalTime.text = (DescontarTuto3.tiempoEnPartida).ToString("f0") + " segs";
+            totalTime.text = DescontarTuto3.tiempoEnPartida.ToString("f0") + " segs";
 
             //CASCOS
             if (DescontarTuto3.tiempoEnPartida <= 30 && espacio > 88)

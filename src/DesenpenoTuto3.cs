@@ -91,11 +91,11 @@ public class DesenpenoTuto3 : MonoBehaviour
                 // round down in whole steps.
                 espacio = 100 - Hink_IA.distanciaHink * 100 / (144 - (AlmNumMesas.cantT1 + AlmNumMesas.cantT2 * 2 + 10));
 
-                goblinTime.text = (DescontarTuto3.tiempoDesdePlay).ToString("f0") + " segs";
+                goblinTime.text = DescontarTuto3.tiempoDesdePlay.ToString("f0") + " segs";
 
                 goblinDistance.text = (Hink_IA.distanciaHink * 1.2f).ToString("f2") + " m";
 
-                space.text = (espacio).ToString("f0") + "%";
+                space.text = espacio.ToString("f0") + "%";
 
                 // Abs keeps the shown time positive if tiempo has already gone below zero, but the
                 // helmet tests still use the signed value.

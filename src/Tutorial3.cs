@@ -83,11 +83,11 @@ public class Tutorial3 : MonoBehaviour
 
         // Shows the starting time once; Update is empty, so this label is not refreshed
         // afterwards.
-        Relojito.text = "" + Tutorial3.tiempo;
-        tiempoNivel = Tutorial3.tiempo;
+        Relojito.text = "" + tiempo;
+        tiempoNivel = tiempo;
         // Thresholds derived from the start time: with 60 seconds, yellow is 30 and red is 15.
-        tiempoAmarillo = Tutorial3.tiempo / 2f;
-        tiempoRojo = Tutorial3.tiempo / 4f;
+        tiempoAmarillo = tiempo / 2f;
+        tiempoRojo = tiempo / 4f;
 
         MusicMenu = GameObject.Find("MusicMenu");
         ButtonSFX = GameObject.Find("ButtonSfx");
