@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Taberna;
 
-/// <summary>Jobs 1–5 and 22: main menu, level selector, selector progress, splash, persistent objects, save.</summary>
+/// <summary>Main menu, level selector, selector progress, splash, persistent objects, save.</summary>
 public class MenuTests : Prueba
 {
     static MainMenu_Man NuevoMenu()
@@ -14,7 +14,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job1_MainMenuOpensPopupsTogglesSoundAndLoadsScenes()
+    public void MainMenuOpensPopupsTogglesSoundAndLoadsScenes()
     {
         Menu();
         MainMenu_Man menu = NuevoMenu();
@@ -78,7 +78,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job2_LevelSelectorLoadsEveryLevelAndTheMenu()
+    public void LevelSelectorLoadsEveryLevelAndTheMenu()
     {
         Menu();
         string[] areas = { "Taberna", "Feria", "Castillo" };
@@ -132,7 +132,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job3_SelectorShowsSavedStarsAndOpensAreasByHelmets()
+    public void SelectorShowsSavedStarsAndOpensAreasByHelmets()
     {
         PlayerPrefs.SetInt("Taberna_LVL1", 1);
         PlayerPrefs.SetInt("Taberna_LVL9", 2);
@@ -175,7 +175,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job4_SplashFadesOutAfterFiveSecondsAndLoadsItsSceneThreeLater()
+    public void SplashFadesOutAfterFiveSecondsAndLoadsItsSceneThreeLater()
     {
         GameObject splash = Objeto("Splash", 0, 0);
         Animator animator = splash.AddComponent<Animator>();
@@ -191,7 +191,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job5_MenuSoundsSurviveSceneLoadsAndASecondMusicDestroysItself()
+    public void MenuSoundsSurviveSceneLoadsAndASecondMusicDestroysItself()
     {
         Menu();
         GameObject musica = GameObject.Find("MusicMenu");
@@ -209,7 +209,7 @@ public class MenuTests : Prueba
     }
 
     [Fact]
-    public void Job22_SaveButtonWritesThePrefsToDisk()
+    public void SaveButtonWritesThePrefsToDisk()
     {
         PlayerPrefs.SetInt("Taberna_LVL4", 2);
         Script<Guardado>().guardarData();

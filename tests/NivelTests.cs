@@ -3,11 +3,11 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Taberna;
 
-/// <summary>Jobs 6, 7, 8 and 15: the level clock, in-level controls, navigation and the result.</summary>
+/// <summary>The level clock, in-level controls, navigation and the result.</summary>
 public class NivelTests : Prueba
 {
     [Fact]
-    public void Job6_LevelClockStartsFrozenThenCountsDownTurnsYellowRedAndEndsInOneDefeat()
+    public void LevelClockStartsFrozenThenCountsDownTurnsYellowRedAndEndsInOneDefeat()
     {
         Menu();
         Taberna t = Construir("Taberna_LVL3");
@@ -83,7 +83,7 @@ public class NivelTests : Prueba
     }
 
     [Fact]
-    public void Job7_PauseSoundMusicAndTimePanelButtons()
+    public void PauseSoundMusicAndTimePanelButtons()
     {
         Menu();
         Taberna t = Construir();
@@ -146,7 +146,7 @@ public class NivelTests : Prueba
     }
 
     [Fact]
-    public void Job8_ExitReplayAndNextLevel()
+    public void ExitReplayAndNextLevel()
     {
         Menu();
         Taberna t = Construir("Taberna_LVL2");
@@ -230,7 +230,7 @@ public class NivelTests : Prueba
     }
 
     [Fact]
-    public void Job15_CleanLevelWinsThreeHelmetsAndSavesThem()
+    public void CleanLevelWinsThreeHelmetsAndSavesThem()
     {
         Taberna t = Jugar();
         HastaElResultado(t);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Taberna;
 
-/// <summary>Jobs 9–14 and 16–18: goblin choice, tables, routes, walking, cleaning, interlude, obstacle, HUD.</summary>
+/// <summary>Goblin choice, tables, routes, walking, cleaning, interlude, obstacle, HUD.</summary>
 public class TableroTests : Prueba
 {
     static Vector3 V(float x, float y) { return new Vector3(x, y, 0); }
@@ -21,7 +21,7 @@ public class TableroTests : Prueba
     static bool Marcador(GameObject punto, int hijo) { return punto.transform.GetChild(hijo).gameObject.activeSelf; }
 
     [Fact]
-    public void Job9_PickedGoblinsTakeTheNextSlotAndTheirButtonsLock()
+    public void PickedGoblinsTakeTheNextSlotAndTheirButtonsLock()
     {
         SeleccionPJ s = Script<SeleccionPJ>("Seleccion");
         s.gPunto1.position = V(1, 0); s.gPunto2.position = V(2, 0); s.gPunto3.position = V(3, 0);
@@ -56,7 +56,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job10_TablesDraggedOutOfTheTrayLandOnTheBoardAndMarkTheGrid()
+    public void TablesDraggedOutOfTheTrayLandOnTheBoardAndMarkTheGrid()
     {
         Taberna t = Construir();
         GameObject col = Objeto("col", 0, 0), coltra = Objeto("coltra", 0, 0);
@@ -111,7 +111,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job11_RouteLaysBlueShadesAfterTheFirstPointWhileTheClockWaitsForTheMeal()
+    public void RouteLaysBlueShadesAfterTheFirstPointWhileTheClockWaitsForTheMeal()
     {
         Taberna t = Construir();
         t.seleccion.OnClickHink();
@@ -175,7 +175,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job12_OlderRouteMakerPlacesShadesOnStraightMovesOnly()
+    public void OlderRouteMakerPlacesShadesOnStraightMovesOnly()
     {
         GameObject puntero = Objeto("CreadorRuta", -10, -10);
         Caja(puntero, 0.2f, 0.2f);
@@ -199,7 +199,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job13_HinkWalksHisRoutePausesAtEachTableAndStopsAtTheExit()
+    public void HinkWalksHisRoutePausesAtEachTableAndStopsAtTheExit()
     {
         Taberna t = NivelTests.Jugar();
         Engine.Frame(Paso);
@@ -308,7 +308,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job14_DirtyTableShowsAfterTheMealAndIsCleanedOnce()
+    public void DirtyTableShowsAfterTheMealAndIsCleanedOnce()
     {
         GameObject mesa = MesaSucia("MesaT2", out GameObject negarDrag, out GameObject limpieza);
         AnimMesas anim = mesa.GetComponent<AnimMesas>();
@@ -362,7 +362,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job16_MealEndsWithMusicAndDirtyTables()
+    public void MealEndsWithMusicAndDirtyTables()
     {
         GameObject comiendo = Objeto("Comiendo", 0, 0), ambiente = Sonido("Ambiente"), musica = Sonido("Musica");
         ambiente.GetComponent<AudioSource>().Play();
@@ -401,7 +401,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job17_ObstacleLandsOnEachOfItsSixPointsAndTurnsTheGridPointOff()
+    public void ObstacleLandsOnEachOfItsSixPointsAndTurnsTheGridPointOff()
     {
         GameObject prefab = Prefab(Objeto("Obstaculo", 0, 0, "Obstaculo"));
         Caja(prefab, 0.5f, 0.5f, true);
@@ -434,7 +434,7 @@ public class TableroTests : Prueba
     }
 
     [Fact]
-    public void Job18_FpsCounterFrozenLayerAndResultHeads()
+    public void FpsCounterFrozenLayerAndResultHeads()
     {
         showFPS fps = Script<showFPS>();
         fps.gameObject.SetActive(true);

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Taberna;
 
-/// <summary>Jobs 19–21: the three tutorials.</summary>
+/// <summary>The three tutorials.</summary>
 public class TutorialTests : Prueba
 {
     static T Tutorial<T>(string escena) where T : MonoBehaviour
@@ -46,7 +46,7 @@ public class TutorialTests : Prueba
     }
 
     [Fact]
-    public void Job19_Tutorial1GuidesThroughHintsTablesRouteAndPlayToTutorial2()
+    public void Tutorial1GuidesThroughHintsTablesRouteAndPlayToTutorial2()
     {
         Tutorial1 tu = Tutorial<Tutorial1>("TutoLvl1");
         tu.OnPlayStLevel();
@@ -164,7 +164,7 @@ public class TutorialTests : Prueba
     }
 
     [Fact]
-    public void Job20_Tutorial2ShowsTheObstacleCountsTablesAndLeadsToTutorial3()
+    public void Tutorial2ShowsTheObstacleCountsTablesAndLeadsToTutorial3()
     {
         Tutorial2 tu = Tutorial<Tutorial2>("TutoLvl2");
         tu.collhink.enabled = false;
@@ -190,7 +190,7 @@ public class TutorialTests : Prueba
     }
 
     [Fact]
-    public void Job21_Tutorial3ScoresGroldThenEndsWithTheLastHint()
+    public void Tutorial3ScoresGroldThenEndsWithTheLastHint()
     {
         Tutorial3 tu = Tutorial<Tutorial3>("TutoLvl3");
         DescontarTuto3 reloj = Script<DescontarTuto3>("Reloj");
